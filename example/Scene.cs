@@ -27,7 +27,12 @@ public static class Scene {
 		typeof(Saiga12KSoundController), typeof(SfgunSoundController), typeof(Spas12ex2SoundController), typeof(As50gSoundController),
 		null, null, null };
 
-	/// <summary>A new level: the old objects and listeners go, saved progress is read again, and the scene is built.</summary>
+	static bool built;
+
+	/// <summary>
+	/// A new level: the old objects and listeners go and the scene is built. After the first build
+	/// it is a restart, so saved progress is read again (GameData loads itself when first used).
+	/// </summary>
 	public static void Build() {
 		Engine.Clear();
 		Messenger.Cleanup();
@@ -35,8 +40,11 @@ public static class Scene {
 		AudioSource.played.Clear();
 		Application.quitRequested = false;
 		UnityEngine.Random.seed = 1;
-		PlayerPrefs.Reload();
-		GameData.Load();
+		if (built) {
+			PlayerPrefs.Reload();
+			GameData.Load();
+		}
+		built = true;
 		Engine.Load(BuildObjects);
 	}
 
@@ -146,6 +154,8 @@ public static class Scene {
 		GameObject g = new GameObject(name);
 		if (parent != null) {
 			g.transform.parent = parent.transform;
+			g.transform.localPosition = Vector3.zero;
+			g.transform.localRotation = Quaternion.identity;
 			g.layer = parent.layer;
 		}
 		return g;
@@ -315,10 +325,12 @@ public static class Scene {
 		return map;
 	}
 
+	/// <summary>A point tagged for the scripts, facing the player's spawn point.</summary>
 	static void Point(GameObject map, string tag, float x, float z) {
 		GameObject p = Obj(tag, map);
 		p.tag = tag;
 		p.transform.localPosition = new Vector3(x, 0, z);
+		p.transform.localRotation = Quaternion.LookRotation(new Vector3(-x, 0, -z), Vector3.up);
 	}
 
 	static GameObject Effect(string name) {

@@ -10,7 +10,7 @@ public class FireBtnClick : MonoBehaviour {
             // ammo.
             if (GameData.curSelectedGun == 20)
             {
-                if (GameData.GrenadeCP[0, GameData.curSelectedProps[3]] < 0)
+                if (GameData.GrenadeCP[0, GameData.curSelectedProps[3]] <= 0)
                 {
                     Messenger<string>.Broadcast("showMsg", GameData.noBullets);
                 }

@@ -44,6 +44,8 @@ public class Lead : MonoBehaviour {
 		// The listeners are added in Start and never removed here.
 		Messenger.AddListener("ShowNextLead",ShowNextLead);
 		Messenger.AddListener("ShowNextLead2",ShowNextLead2);
+		// Player.MoveGuns reaches the tutorial through BtnClick.lead.
+		BtnClick.lead = this;
 		
 		if(bLead){
 			ShowCurLead();	
@@ -80,12 +82,26 @@ public class Lead : MonoBehaviour {
 	}
 	
 	public void ShowNextLead(){
+			// The step just done is hidden at once; the next one shows 0.25 seconds later.
+			leadsObj[leadIndex].gameObject.SetActiveRecursively(false);
+			leadIndex++;
+			Invoke("ShowNextLeadEX",0.25f);
 	}
 	
 	private void ShowNextLeadEX(){
+		if(leadIndex < leadsObj.Length){
+			ShowCurLead();
+		}else{
+			// After the last step the tutorial is over and the player can be hurt.
+			bLead = false;
+			lObj.SetActiveRecursively(false);
+		}
 	}
 	
 	public void ShowCurLead(){
+		for(int i=0;i<leadsObj.Length;i++){
+			leadsObj[i].gameObject.SetActiveRecursively(i == leadIndex);
+		}
 	}
 	public string getCurLead(){
 		return leadsObj[leadIndex].gameObject.name;

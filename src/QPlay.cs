@@ -65,10 +65,10 @@ public class QPlay : MonoBehaviour {
 	private float eggStartCoolTime=-100;
 	private float eggCoolTime=60;
 	/// <summary>
-	/// Fill rate per second, the reciprocal of eggCoolTime: 1/60 ≈ 0.0167. At 0.01 the fill is
-	/// still 0.4 when the 60 s cooldown ends and hides.
+	/// Fill rate per second, the reciprocal of eggCoolTime: 1/60 ≈ 0.0167, so the fill goes from 1
+	/// to 0 over the cooldown.
 	/// </summary>
-	private float eggCoolTime2=0.01f;
+	private float eggCoolTime2=1/60f;
 	/// <summary>
 	/// 0.1 per second matches gCoolTime of 10 s: the fill goes from 1 to 0 over the cooldown.
 	/// </summary>
@@ -207,16 +207,14 @@ public class QPlay : MonoBehaviour {
 			switch(GameData.curMode)
 			{
 				case GameMode.ZombieMode:
-					// Tests enabled but toggles the active flag; the two can differ, so SetActive
-					// can repeat every frame.
-					if(!sjSlider.enabled)
+					if(!sjSlider.gameObject.active)
 					{
 						sjSlider.gameObject.SetActiveRecursively(true);
 					}
 					sjSlider.sliderValue=TargetCamera.sliderValue;
 				break;
 				default:
-					if(sjSlider.enabled)
+					if(sjSlider.gameObject.active)
 					{
 						sjSlider.gameObject.SetActiveRecursively(false);
 					}
@@ -253,7 +251,7 @@ public class QPlay : MonoBehaviour {
 					eggCool.gameObject.SetActiveRecursively(false);
 				}
 			}
-			
+			ShowMap();
 		}
 		else if(GameData.gameState==GameState.GAMEOVER)
 		{

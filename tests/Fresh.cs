@@ -18,17 +18,22 @@ public abstract class Fresh : IDisposable {
 	protected readonly string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
 
 	protected Fresh() {
-		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", prefs);
 		if (initial == null) {
+			// Reading the statics runs the classes' static constructors (GameData loads itself):
+			// against a file of its own, so that the tests' files are all new.
+			Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", prefs + ".first");
 			initial = typeof(GameData).Assembly.GetTypes().Concat(typeof(Host).Assembly.GetTypes())
 				.Where(t => !t.IsGenericTypeDefinition && !t.Name.StartsWith("<"))
 				.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
 				.Where(f => !f.IsInitOnly && !f.IsLiteral)
 				.Select(f => new KeyValuePair<FieldInfo, object>(f, f.GetValue(null))).ToList();
+			File.Delete(prefs + ".first");
 		}
+		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", prefs);
 		foreach (KeyValuePair<FieldInfo, object> p in initial) {
 			p.Key.SetValue(null, p.Value);
 		}
+		GameData.Load();
 		host.Start();
 	}
 
@@ -40,6 +45,23 @@ public abstract class Fresh : IDisposable {
 	/// <summary>The restart of job 32: the same PlayerPrefs file, a new scene.</summary>
 	protected void Restart() {
 		host.Start();
+	}
+
+	/// <summary>
+	/// Drags the view so that the gun's ray (hip fire aims 8.2 degrees above the view's centre,
+	/// a scope at it) passes through the point height above the target.
+	/// </summary>
+	protected string AimAt(Transform target, float height) {
+		Transform view = GameSniper.playerController;
+		Vector3 d = target.position + Vector3.up * height - Camera.mainCamera.transform.position;
+		float yaw = Mathf.Atan2(d.x, d.z) * Mathf.Rad2Deg;
+		float elevation = Mathf.Atan2(d.y, new Vector2(d.x, d.z).magnitude) * Mathf.Rad2Deg;
+		float offset = Player.bSight ? 0f : (float)Math.Atan(0.25 * Math.Tan(Math.PI / 6)) * Mathf.Rad2Deg;
+		Vector3 e = view.eulerAngles;
+		float pitch = e.x > 180f ? e.x - 360f : e.x;
+		float turn = ((yaw - e.y) % 360f + 540f) % 360f - 180f;
+		float k = 0.2f * GameData.sensitivityValue;
+		return Run(FormattableString.Invariant($"drag {turn / k} {(pitch - (offset - elevation)) / k}"));
 	}
 
 	protected static T Widget<T>(string name) where T : Component {

@@ -247,7 +247,7 @@ namespace UnityEngine {
 		}
 
 		static bool Runs(MonoBehaviour b) {
-			return !b.destroyed && b.enabled && b.gameObject.active && b.gameObject.inScene;
+			return !b.destroyed && !b.dying && !b.gameObject.dying && b.enabled && b.gameObject.active && b.gameObject.inScene;
 		}
 
 		static void RunDueInvokes(MonoBehaviour b) {
@@ -301,9 +301,15 @@ namespace UnityEngine {
 			}
 		}
 
+		/// <summary>Marks the object (and all below it) as going; it is removed at the end of the frame.</summary>
 		internal static void Destroy(Object obj) {
 			if (obj) {
 				toDestroy.Add(obj);
+				GameObject go = obj as GameObject;
+				foreach (GameObject g in go != null ? go.Hierarchy() : new GameObject[0]) {
+					g.dying = true;
+				}
+				obj.dying = true;
 			}
 		}
 
