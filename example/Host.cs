@@ -167,6 +167,10 @@ public class Host {
 	static void Show() {
 		Console.WriteLine("state: " + GameData.gameState);
 		foreach (Component c in Visible<MonoBehaviour>()) {
+			UIWidget widget = c as UIWidget;
+			if (widget != null && widget.color.a <= 0f) {
+				continue;
+			}
 			UILabel label = c as UILabel;
 			UISprite sprite = c as UISprite;
 			UISlider slider = c as UISlider;

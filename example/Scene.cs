@@ -88,7 +88,7 @@ public static class Scene {
 
 		GameObject crystal = Obj("Crystal", null);
 		crystal.transform.position = new Vector3(4, 0, 6);
-		Box(crystal, new Vector3(0, 1, 0), new Vector3(1, 2, 1));
+		Box(crystal, new Vector3(0, 0.5f, 0), new Vector3(1, 1, 1));
 		crystal.AddComponent<EffectSound>().shuijing = Clip("crystal_loop");
 
 		GameObject[] gangsters = { Prefab(Gangster<GangsterQ>("Gangster")), Prefab(Gangster<GangsterSniperQ>("SniperGangster")),
@@ -342,7 +342,7 @@ public static class Scene {
 
 	static GameObject BombPrefab() {
 		GameObject b = Obj("Bomb", null);
-		b.AddComponent<Rigidbody>().mass = 5;
+		b.AddComponent<Rigidbody>();
 		b.AddComponent<Bomb>().bombBz = Prefab(Effect("Explosion"));
 		return Prefab(b);
 	}
@@ -662,7 +662,7 @@ public static class Scene {
 
 	static GameObject Decoy() {
 		GameObject egg = Obj("Egg", null);
-		egg.AddComponent<Rigidbody>().mass = 5;
+		egg.AddComponent<Rigidbody>();
 		egg.AddComponent<Egg>().eggTimeSlider = Slider("EggTime", egg, 1, null, null);
 		return egg;
 	}
@@ -689,7 +689,10 @@ public static class Scene {
 		c.enemyMsgS = Label("EnemyMsgS", holder, "");
 		c.wave = Label("Wave", holder, "");
 		c.headShot = Label("HeadShot", holder, "HEADSHOT").gameObject.AddComponent<TweenAlpha>();
+		c.headShot.from = 0f;
+		c.headShot.duration = 0.5f;
 		TweenAlpha round = Label("Round", holder, "ROUND").gameObject.AddComponent<TweenAlpha>();
+		round.from = 0f;
 		c.rounds = new[] { round };
 		c.roundCount = Label("RoundCount", round.gameObject, "");
 		return new[] { c.enemyBlood.gameObject, c.enemyBloodS.gameObject, c.enemyMsg.gameObject, c.enemyMsgS.gameObject,

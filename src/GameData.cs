@@ -680,11 +680,15 @@ public class GameData {
 	//  match
 	
 	/// <summary>
-	/// Resets the hit counters and removes every enemy, alive or dead.
+	/// Removes every enemy, alive or dead, and at a match's start resets the hit counters.
 	/// </summary>
 	public static void ClearAll() {
-		shootCount = 0;
-		shoothited = 0;
+		// QOver reads the shot counters for the stars after its own ClearAll, so only the call at
+		// a match's start (already in GAMEPLAY) zeroes them.
+		if (gameState == GameState.GAMEPLAY) {
+			shootCount = 0;
+			shoothited = 0;
+		}
 		DestroyTagged("Gangsters");
 		DestroyTagged("Zombie");
 		DestroyTagged("GangstersDeath");

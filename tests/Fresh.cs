@@ -49,14 +49,15 @@ public abstract class Fresh : IDisposable {
 
 	/// <summary>
 	/// Drags the view so that the gun's ray (hip fire aims 8.2 degrees above the view's centre,
-	/// a scope at it) passes through the point height above the target.
+	/// a scope at it; a thrown grenade flies along the centre) passes through the point height
+	/// above the target.
 	/// </summary>
-	protected string AimAt(Transform target, float height) {
+	protected string AimAt(Transform target, float height, bool centre = false) {
 		Transform view = GameSniper.playerController;
 		Vector3 d = target.position + Vector3.up * height - Camera.mainCamera.transform.position;
 		float yaw = Mathf.Atan2(d.x, d.z) * Mathf.Rad2Deg;
 		float elevation = Mathf.Atan2(d.y, new Vector2(d.x, d.z).magnitude) * Mathf.Rad2Deg;
-		float offset = Player.bSight ? 0f : (float)Math.Atan(0.25 * Math.Tan(Math.PI / 6)) * Mathf.Rad2Deg;
+		float offset = Player.bSight || centre ? 0f : (float)Math.Atan(0.25 * Math.Tan(Math.PI / 6)) * Mathf.Rad2Deg;
 		Vector3 e = view.eulerAngles;
 		float pitch = e.x > 180f ? e.x - 360f : e.x;
 		float turn = ((yaw - e.y) % 360f + 540f) % 360f - 180f;
