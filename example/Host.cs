@@ -175,12 +175,20 @@ public class Host {
 			UISprite sprite = c as UISprite;
 			UISlider slider = c as UISlider;
 			if (label != null) {
-				Console.WriteLine("label " + c.name + ": " + label.text);
+				if (label.text.Length > 0) {
+					Console.WriteLine("label " + c.name + ": " + label.text);
+				}
 			} else if (sprite != null && sprite.spriteName != "button") {
 				Console.WriteLine("sprite " + c.name + ": " + sprite.spriteName + (sprite.color != Color.white ? " (" + sprite.color + ")" : ""));
 			} else if (slider != null) {
 				Console.WriteLine("slider " + c.name + ": " + slider.sliderValue.ToString("0.00", CultureInfo.InvariantCulture));
 			}
+		}
+		foreach (UIRoot root in Visible<UIRoot>()) {
+			Console.WriteLine("uiroot " + root.name + ": height " + root.manualHeight);
+		}
+		foreach (GUITexture gui in Visible<GUITexture>()) {
+			Console.WriteLine("gui " + gui.name + ": " + gui.pixelInset);
 		}
 		List<string> buttons = Visible<MonoBehaviour>().Where(c => c is BtnClick || c is FireBtnClick).Select(c => c.name).ToList();
 		Console.WriteLine("buttons: " + string.Join(" ", buttons));
@@ -212,7 +220,13 @@ public class Host {
 }
 
 public static class Program {
-	public static void Main() {
+	/// <summary>An optional argument WIDTHxHEIGHT sets the screen size (800x480 by default).</summary>
+	public static void Main(string[] args) {
+		string[] size = args.Length > 0 ? args[0].Split('x') : new string[0];
+		if (size.Length == 2) {
+			UnityEngine.Screen.width = int.Parse(size[0], CultureInfo.InvariantCulture);
+			UnityEngine.Screen.height = int.Parse(size[1], CultureInfo.InvariantCulture);
+		}
 		Host host = new Host();
 		host.Start();
 		Console.Write(host.Run("show"));

@@ -438,7 +438,7 @@ namespace UnityEngine {
 		static void CopyFields(Component from, Component to, Dictionary<Object, Object> map) {
 			for (Type t = from.GetType(); t != typeof(Component) && t != null; t = t.BaseType) {
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-					bool serialized = (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized && !f.IsInitOnly;
+					bool serialized = (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && (f.Attributes & FieldAttributes.NotSerialized) == 0 && !f.IsInitOnly;
 					if (serialized && Serializable(f.FieldType)) {
 						f.SetValue(to, Remap(f.GetValue(from), map));
 					}
