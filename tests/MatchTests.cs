@@ -381,4 +381,29 @@ public class MatchTests : Fresh {
 		Run("wait 6");
 		Assert.False(Visible("Message"));
 	}
+
+	[Fact]
+	public void TheCrystalBarComesBackInZombieModeAfterAnotherMode() {
+		Play(2, 1);
+		Assert.False(Visible("CrystalBar"));
+		Run("click BackBtn", "click ExitBtn", "click ChangeMode", "click Mode1", "click Next", "click NextBtn", "click NextPageBtn", "click Play", "wait 0.1");
+		Assert.True(Visible("CrystalBar"));
+	}
+
+	[Fact]
+	public void TheDecoyCooldownFillEmptiesOverItsMinute() {
+		Play(1);
+		Run("click EggBtn", "wait 30");
+		Assert.Equal(0.5f, Widget<UISprite>("EggCool").fillAmount, 1);
+		Run("wait 29.5");
+		Assert.True(Widget<UISprite>("EggCool").fillAmount < 0.02f);
+	}
+
+	[Fact]
+	public void FiringWithNoGrenadesLeftWarns() {
+		Play(2, 1);
+		GameData.GrenadeCP[0, 0] = 0;
+		Run("click GenageBtn", "wait 0.6", "press FireBtn", "release FireBtn", "wait 0.1");
+		Assert.Equal(GameData.noBullets, Text("Message"));
+	}
 }
