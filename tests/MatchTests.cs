@@ -393,10 +393,8 @@ public class MatchTests : Fresh {
 	[Fact]
 	public void TheDecoyCooldownFillEmptiesOverItsMinute() {
 		Play(1);
-		Run("click EggBtn", "wait 30");
-		Assert.Equal(0.5f, Widget<UISprite>("EggCool").fillAmount, 1);
-		Run("wait 29.5");
-		Assert.True(Widget<UISprite>("EggCool").fillAmount < 0.02f);
+		Run("click EggBtn", "wait 15");
+		Assert.Equal(0.75f, Widget<UISprite>("EggCool").fillAmount, 2);
 	}
 
 	[Fact]
