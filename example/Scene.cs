@@ -54,7 +54,6 @@ public static class Scene {
 			UIAtlas.Sprite sprite = new UIAtlas.Sprite();
 			sprite.name = s;
 			sprite.inner = new Rect(0, 0, 100, 50);
-			sprite.outer = sprite.inner;
 			atlas.spriteList.Add(sprite);
 		}
 

@@ -20,18 +20,6 @@ internal static class MessengerInternal {
 		eventTable[eventType] = Delegate.Combine(d, listener);
 	}
 
-	public static void Remove(string eventType, Delegate listener) {
-		Delegate d;
-		if (eventTable.TryGetValue(eventType, out d)) {
-			d = Delegate.Remove(d, listener);
-			if (d == null) {
-				eventTable.Remove(eventType);
-			} else {
-				eventTable[eventType] = d;
-			}
-		}
-	}
-
 	public static T Get<T>(string eventType) where T : class {
 		Delegate d;
 		if (!eventTable.TryGetValue(eventType, out d)) {
@@ -48,10 +36,6 @@ internal static class MessengerInternal {
 public static class Messenger {
 	public static void AddListener(string eventType, Callback handler) {
 		MessengerInternal.Add(eventType, handler);
-	}
-
-	public static void RemoveListener(string eventType, Callback handler) {
-		MessengerInternal.Remove(eventType, handler);
 	}
 
 	public static void Broadcast(string eventType) {
@@ -71,10 +55,6 @@ public static class Messenger<T> {
 		MessengerInternal.Add(eventType, handler);
 	}
 
-	public static void RemoveListener(string eventType, Callback<T> handler) {
-		MessengerInternal.Remove(eventType, handler);
-	}
-
 	public static void Broadcast(string eventType, T arg1) {
 		Callback<T> callback = MessengerInternal.Get<Callback<T>>(eventType);
 		if (callback != null) {
@@ -86,10 +66,6 @@ public static class Messenger<T> {
 public static class Messenger<T, U> {
 	public static void AddListener(string eventType, Callback<T, U> handler) {
 		MessengerInternal.Add(eventType, handler);
-	}
-
-	public static void RemoveListener(string eventType, Callback<T, U> handler) {
-		MessengerInternal.Remove(eventType, handler);
 	}
 
 	public static void Broadcast(string eventType, T arg1, U arg2) {

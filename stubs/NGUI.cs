@@ -39,7 +39,6 @@ public class UISlider : MonoBehaviour {
 public class UIAtlas : MonoBehaviour {
 	public class Sprite {
 		public string name;
-		public Rect outer;
 		public Rect inner;
 	}
 

@@ -10,7 +10,7 @@ using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine {
-	public class Transform : Component, IEnumerable {
+	public class Transform : Component {
 		Transform parentTransform;
 		internal readonly List<Transform> children = new List<Transform>();
 		public Vector3 localPosition;
@@ -50,27 +50,10 @@ namespace UnityEngine {
 			set { rotation = Quaternion.Euler(value); }
 		}
 
-		public Vector3 localEulerAngles {
-			get { return localRotation.eulerAngles; }
-			set { localRotation = Quaternion.Euler(value); }
-		}
-
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-		public int childCount { get { return children.Count; } }
-		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 
 		public Vector3 TransformDirection(Vector3 direction) {
 			return rotation * direction;
-		}
-
-		public Vector3 TransformPoint(Vector3 point) {
-			return position + rotation * point;
-		}
-
-		public Vector3 InverseTransformPoint(Vector3 point) {
-			return Quaternion.Inverse(rotation) * (point - position);
 		}
 
 		/// <summary>Moves along the object's own axes.</summary>
@@ -81,14 +64,6 @@ namespace UnityEngine {
 		/// <summary>Turns about an axis of the object's own, by an angle in radians.</summary>
 		public void RotateAroundLocal(Vector3 axis, float angle) {
 			localRotation = localRotation * Quaternion.AngleAxis(angle * Mathf.Rad2Deg, axis);
-		}
-
-		public void Rotate(float x, float y, float z) {
-			localRotation = localRotation * Quaternion.Euler(x, y, z);
-		}
-
-		public Transform GetChild(int index) {
-			return children[index];
 		}
 
 		/// <summary>The child of that name (live ones only), or a path "a/b".</summary>
@@ -102,10 +77,6 @@ namespace UnityEngine {
 			}
 			return t;
 		}
-
-		public IEnumerator GetEnumerator() {
-			return children.ToList().GetEnumerator();
-		}
 	}
 
 	public static class Time {
@@ -113,12 +84,10 @@ namespace UnityEngine {
 
 		public static float time { get { return (float)now; } }
 		public static float deltaTime { get; private set; }
-		public static int frameCount { get; private set; }
 
 		internal static void Advance(float dt) {
 			deltaTime = dt;
 			now += dt;
-			frameCount++;
 		}
 	}
 

@@ -124,8 +124,6 @@ namespace UnityEngine {
 
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
 
 		/// <summary>This object and every object below it.</summary>
 		internal IEnumerable<GameObject> Hierarchy() {
@@ -158,18 +156,6 @@ namespace UnityEngine {
 
 		public Component GetComponent(string type) {
 			return components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type);
-		}
-
-		public T[] GetComponents<T>() where T : class {
-			return components.Where(c => !c.destroyed && c is T).Cast<T>().ToArray();
-		}
-
-		public T GetComponentInChildren<T>() where T : class {
-			return GetComponentsInChildren<T>().FirstOrDefault();
-		}
-
-		public T[] GetComponentsInChildren<T>() where T : class {
-			return Hierarchy().SelectMany(g => g.components).Where(c => !c.destroyed && c is T).Cast<T>().ToArray();
 		}
 
 		public T AddComponent<T>() where T : Component {
@@ -298,8 +284,6 @@ namespace UnityEngine {
 
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
 
 		public T GetComponent<T>() where T : class {
 			return gameObject.GetComponent<T>();
@@ -307,14 +291,6 @@ namespace UnityEngine {
 
 		public Component GetComponent(Type type) {
 			return gameObject.GetComponent(type);
-		}
-
-		public T GetComponentInChildren<T>() where T : class {
-			return gameObject.GetComponentInChildren<T>();
-		}
-
-		public T[] GetComponentsInChildren<T>() where T : class {
-			return gameObject.GetComponentsInChildren<T>();
 		}
 
 		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
@@ -351,14 +327,6 @@ namespace UnityEngine {
 		/// <summary>Calls the named method of this behaviour after the delay, in a later frame.</summary>
 		public void Invoke(string methodName, float time) {
 			invokes.Add(new KeyValuePair<float, string>(Time.time + time, methodName));
-		}
-
-		public void CancelInvoke() {
-			invokes.Clear();
-		}
-
-		public bool IsInvoking(string methodName) {
-			return invokes.Any(i => i.Value == methodName);
 		}
 	}
 }

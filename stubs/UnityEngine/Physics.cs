@@ -16,10 +16,6 @@ namespace UnityEngine {
 			this.origin = origin;
 			this.direction = direction.normalized;
 		}
-
-		public Vector3 GetPoint(float distance) {
-			return origin + direction * distance;
-		}
 	}
 
 	public struct RaycastHit {
@@ -109,10 +105,6 @@ namespace UnityEngine {
 
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask) {
 			return Cast(ray.origin, ray.direction, distance, layerMask, null, out hitInfo);
-		}
-
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) {
-			return Raycast(ray, out hitInfo, distance, -1);
 		}
 
 		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask) {
@@ -321,11 +313,6 @@ namespace UnityEngine {
 				s.enabled = false;
 				s.time = 0;
 			}
-		}
-
-		/// <summary>The name of the clip playing, or null.</summary>
-		public string Playing {
-			get { return states.Values.Where(s => s.enabled).Select(s => s.name).FirstOrDefault(); }
 		}
 
 		internal override void CopyStateFrom(Component original) {

@@ -151,26 +151,14 @@ namespace UnityEngine {
 			return Values.TryGetValue(key, out v) ? int.Parse(v, CultureInfo.InvariantCulture) : defaultValue;
 		}
 
-		public static int GetInt(string key) {
-			return GetInt(key, 0);
-		}
-
 		public static float GetFloat(string key, float defaultValue) {
 			string v;
 			return Values.TryGetValue(key, out v) ? float.Parse(v, CultureInfo.InvariantCulture) : defaultValue;
 		}
 
-		public static float GetFloat(string key) {
-			return GetFloat(key, 0f);
-		}
-
 		public static string GetString(string key, string defaultValue) {
 			string v;
 			return Values.TryGetValue(key, out v) ? v : defaultValue;
-		}
-
-		public static string GetString(string key) {
-			return GetString(key, string.Empty);
 		}
 
 		public static void SetInt(string key, int value) {
@@ -183,11 +171,6 @@ namespace UnityEngine {
 
 		public static void SetString(string key, string value) {
 			Values[key] = value.Replace("\n", " ");
-		}
-
-		public static void DeleteAll() {
-			Values.Clear();
-			Save();
 		}
 
 		public static void Save() {
@@ -221,29 +204,18 @@ namespace UnityEngine {
 		public bool playOnAwake = true;
 		public float volume = 1f;
 		public AudioRolloffMode rolloffMode;
-		public bool isPlaying;
 
 		public void Play() {
-			isPlaying = true;
 			played.Add(clip != null ? clip.name : "(no clip)");
-		}
-
-		public void Stop() {
-			isPlaying = false;
 		}
 	}
 
+	/// <summary>Effects are not drawn: Play only marks the system as playing.</summary>
 	public class ParticleSystem : Component {
 		public bool isPlaying;
-		public int playCount;
 
 		public void Play() {
 			isPlaying = true;
-			playCount++;
-		}
-
-		public void Stop() {
-			isPlaying = false;
 		}
 	}
 
@@ -256,8 +228,6 @@ namespace UnityEngine {
 				return Engine.LiveComponents().OfType<Camera>().LastOrDefault(c => c.enabled && c.gameObject.active && c.gameObject.tag == "MainCamera");
 			}
 		}
-
-		public static Camera main { get { return mainCamera; } }
 
 		/// <summary>A ray from the camera through a screen pixel (origin bottom left).</summary>
 		public Ray ScreenPointToRay(Vector3 position) {
