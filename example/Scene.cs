@@ -610,7 +610,7 @@ public static class Scene {
 		c.reward = Label("Reward", panel, "");
 		c.levelObj = Obj("LevelObj", panel);
 		c.level = Label("Level", c.levelObj, "");
-		c.stars = Many("OverStar", panel, 3);
+		c.stars = Many("OverStar", c.levelObj, 3);
 		Button("CBtn", panel);
 		return panel;
 	}

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Turns the view by finger (or mouse) drags during play: yaw and pitch of "PlayerController",
-/// scaled by GameData.sensitivityValue, pitch kept within limits. The values hold the turn still
+/// Turns the view by finger (or mouse) drags during play: yaw of GameSniper.player (which QPlay's
+/// radar and GameSniper.switchWeapon read), pitch of "PlayerController" about its local x, scaled by GameData.sensitivityValue, pitch kept within limits. The values hold the turn still
 /// to be applied; GameSniper.switchWeapon drops them.
 /// </summary>
 public class FingerEvent : MonoBehaviour {
@@ -37,15 +37,15 @@ public class FingerEvent : MonoBehaviour {
 		}
 		preMousePosition = Input.mousePosition;
 		
-		Transform pc = GameSniper.playerController;
-		if (!pc || (xRotateValue == 0f && yRotateValue == 0f)) {
+		Transform pc = GameSniper.playerController, player = GameSniper.player;
+		if (!pc || !player || (xRotateValue == 0f && yRotateValue == 0f)) {
 			return;
 		}
 		// A drag upwards looks up: the pitch (x, positive down) falls.
-		Vector3 euler = pc.eulerAngles;
-		float pitch = euler.x > 180f ? euler.x - 360f : euler.x;
-		pitch = Mathf.Clamp(pitch - yRotateValue, minPitch, maxPitch);
-		pc.eulerAngles = new Vector3(pitch, euler.y + xRotateValue, 0f);
+		float pitch = pc.localRotation.eulerAngles.x;
+		pitch = pitch > 180f ? pitch - 360f : pitch;
+		pc.localRotation = Quaternion.Euler(Mathf.Clamp(pitch - yRotateValue, minPitch, maxPitch), 0f, 0f);
+		player.eulerAngles = new Vector3(0f, player.eulerAngles.y + xRotateValue, 0f);
 		xRotateValue = 0f;
 		yRotateValue = 0f;
 	}

@@ -261,6 +261,7 @@ public class MatchTests : Fresh {
 		Assert.Equal(GameState.QGAMEOVER, GameData.gameState);
 		Assert.True(Visible("Fail"));
 		Assert.False(Visible("Finish"));
+		Assert.False(Visible("OverStar1"));
 	}
 
 	[Fact]

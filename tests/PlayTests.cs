@@ -115,6 +115,9 @@ public class PlayTests : Fresh {
 		// The minimap is 200 units across for a map of 100: the dot moves twice the player's x and z.
 		Assert.Equal(2f * walked.x, shift.x, 2);
 		Assert.Equal(2f * walked.z, shift.y, 2);
+		// The drag turned the player by 45 degrees: the dot turns the other way on screen.
+		Assert.Equal(45f, player.eulerAngles.y, 1);
+		Assert.Equal(315f, dot.eulerAngles.z, 1);
 	}
 
 	[Fact]
