@@ -2,8 +2,9 @@ using UnityEngine;
 
 /// <summary>
 /// Turns the view by finger (or mouse) drags during play: yaw of GameSniper.player (which QPlay's
-/// radar and GameSniper.switchWeapon read), pitch of "PlayerController" about its local x, scaled by GameData.sensitivityValue, pitch kept within limits. The values hold the turn still
-/// to be applied; GameSniper.switchWeapon drops them.
+/// radar and GameSniper.switchWeapon read), pitch of "PlayerController" about its local x, scaled
+/// by GameData.sensitivityValue, pitch kept within limits. The values hold the turn still to be
+/// applied; GameSniper.switchWeapon drops them.
 /// </summary>
 public class FingerEvent : MonoBehaviour {
 	public static float xRotateValue;
