@@ -11,6 +11,9 @@ public class EffectSound : MonoBehaviour {
         audio.clip = shuijing;
         audio.playOnAwake = true;
         audio.volume = 1;
+        // Added after Awake, so playOnAwake does not start it: it is played here, with sound on.
+        if( GameData.isSound )
+            audio.Play();
 	}
 	
 	// Update is called once per frame

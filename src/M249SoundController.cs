@@ -64,12 +64,15 @@ public class M249SoundController : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Unlike the other sounds, this does not check GameData.isSound.
+	/// The spin state is set before the sound check, as in SpinUpDown.
 	/// </summary>
 	public void ShootSound()
 	{
 		hasSpinDown = false;
 		bSpinDown = true;
+		if( !GameData.isSound )
+			return ;
+		
 		audio.clip = Shoot;
 		audio.Play();
 	}

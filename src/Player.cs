@@ -462,6 +462,12 @@ public class Player : MonoBehaviour {
 	}
 	
 	private void doShoot(){
+		// A grenade throw is refused until gCoolTime has passed. With gCoolTime 5 and a throw at
+		// 10 s, the next throw is refused up to 15 s.
+		if(GameData.curSelectedGun == 20 && (Time.time - QPlay.gStartCoolTime) <= QPlay.gCoolTime) {
+			Messenger<string>.Broadcast("showMsg", GameData.gCooling);
+			return;
+		}
 		SendMessage("ShootSound",SendMessageOptions.DontRequireReceiver);
 		
         GameData.shootCount++;      
@@ -507,12 +513,6 @@ public class Player : MonoBehaviour {
 			ShootSoundAndAnim();
 			
 		}else {//20为手雷
-			// A throw is refused until gCoolTime has passed. With gCoolTime 5 and a throw at 10 s,
-			// the next throw is refused up to 15 s.
-			if((Time.time - QPlay.gStartCoolTime) <= QPlay.gCoolTime) {
-				Messenger<string>.Broadcast("showMsg", GameData.gCooling);
-				return;
-			}
 			QPlay.gStartCoolTime = Time.time;
 			
 			// The bomb spawns 1 s later, and firing stays off until setShoot.

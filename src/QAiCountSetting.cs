@@ -83,9 +83,9 @@ public class QAiCountSetting : MonoBehaviour {
 			Messenger<bool>.Broadcast("ShowQMap",false);
 			
 		}else if("AddBtn".Equals(btnname)){
-			// The count has no upper or lower limit here, so Reduce can make it zero or negative.
+			// The count has no upper limit here; Reduce stops at one enemy.
 			countLabel.text = string.Empty + (++count);
-		}else if("ReduceBtn".Equals(btnname)){
+		}else if("ReduceBtn".Equals(btnname) && count > 1){
 			countLabel.text = string.Empty + (--count);
 		}
 	}

@@ -73,6 +73,7 @@ public class QDT : MonoBehaviour {
 	{
 		headShot.gameObject.SetActiveRecursively(true);
 		headShot.Play (true);
+		CancelInvoke ("HideHeadShot");
 		Invoke ("HideHeadShot",3.0f);
 	}
 	private void HideHeadShot()
@@ -201,8 +202,8 @@ public class QDT : MonoBehaviour {
 		bShowWave=true;
 		showWaveSTime=Time.time;
 		wave.gameObject.SetActiveRecursively(true);
-		// Each showWave call starts another changeColor chain, so quick repeats make the color
-		// flip more often.
+		// A new banner restarts the one changeColor chain.
+		CancelInvoke("changeColor");
 		Invoke("changeColor",0.3f);
 	}
 }

@@ -40,12 +40,12 @@ public class QOver : MonoBehaviour {
 	}
 		
 	/// <summary>
-	/// Closing the result screen returns to the weapon screen and clears btnEnable for the next
-	/// match.
+	/// Closing the result screen, once btnEnable is set, returns to the weapon screen and clears
+	/// btnEnable for the next match.
 	/// </summary>
 	public void ResponseQOverBtn(string btnStr)
 	{
-		if("CBtn".Equals(btnStr))
+		if("CBtn".Equals(btnStr) && btnEnable)
 		{
 			qOver.SetActiveRecursively(false);
 			Messenger<GameState,bool>.Broadcast("ShowQWES",GameState.QWEAPONS,true);

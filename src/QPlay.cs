@@ -572,10 +572,10 @@ public class QPlay : MonoBehaviour {
 			{
 				return;
 			}
-			// The cooldown starts even when a decoy already exists and none is thrown.
-			eggStartCoolTime=Time.time;
+			// The cooldown starts only when a decoy is thrown.
 			if(!Egg.bHasEgg)
 			{
+				eggStartCoolTime=Time.time;
 				Vector3 euler=GameSniper.playerController.eulerAngles;
 				euler.z=euler.x=0;
 				GameObject eggObj=Instantiate(egg,GameSniper.playerController.position, Quaternion.Euler(euler.x, euler.y,euler.z)) as GameObject;

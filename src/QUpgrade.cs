@@ -68,7 +68,7 @@ public class QUpgrade : MonoBehaviour {
 		// Displayed attack grows by 20% of the base per level, e.g. base 50 at LV 2 shows 50 +
 		// 2*50*0.2 = 70.
 		attackforce.text = ""+(GameData.gunsAttackPowerPre[upgradeGunIndex] + LV * GameData.gunsAttackPowerPre[upgradeGunIndex]*0.2f);
-		afSlider.sliderValue = GameData.gunsAttackPower[upgradeGunIndex]/2f*GameData.gunsAttackPowerPre[upgradeGunIndex];
+		afSlider.sliderValue = GameData.gunsAttackPower[upgradeGunIndex]/(2f*GameData.gunsAttackPowerPre[upgradeGunIndex]);
 		// stars needs at least 5 entries.
 		for (int i = 0; i < 5; i++) {
 			if (i < LV)

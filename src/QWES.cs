@@ -102,7 +102,7 @@ public class QWES : MonoBehaviour {
 		{5,2,2,2,5},{5,2,2,2,5},{5,2,2,2,5},
 		{10,5,5,5,10},{10,5,5,5,10},{10,5,5,5,10}		};
 	/// <summary>
-	/// Six suite rows exist, but ShowSuites wraps at 5, so the last row is never reached.
+	/// Six suite rows; ShowSuites cycles through all of them.
 	/// </summary>
 	int[,] suitesTypeIndex = new int[,]{
 		{1,1,1},{2,2,2},{3,3,3},
@@ -200,10 +200,12 @@ public class QWES : MonoBehaviour {
 	
 	public void ShowQPROPType(QPROPType propType) {
 		qpropType = propType;
+		propIndex = 0;
 	}
 	
 	public void ShowQWPType(QWPType qwpT) {
 		qwpType = qwpT;
+		wpIndex = 0;
 	}
 	
 	/// <summary>
@@ -292,15 +294,15 @@ public class QWES : MonoBehaviour {
 	}
 	
 	void ShowSuites() {
-		// Wraps to 0 after 4, so only five suites are cycled.
-		if (suiteIndex >= 5) {
+		// Wraps to 0 after the last row.
+		if (suiteIndex >= suitesCount.GetLength(0)) {
 			suiteIndex = 0;
 		}
 		msuiteIndex = suiteIndex;
 		// With the second item picked, the main view shows the next suite, wrapping to 0.
 		if (switchMainSuite == 1) {
 			msuiteIndex = suiteIndex + 1;
-			if (msuiteIndex >= 5) {
+			if (msuiteIndex >= suitesCount.GetLength(0)) {
 				msuiteIndex = 0;
 			}
 		}
@@ -457,9 +459,9 @@ public class QWES : MonoBehaviour {
 			propPrice.SetActiveRecursively(true);
 			propPriceLabel.text = ""+GameData.radarPrice;
 			propCount.text = "0";
-			propName.text = GameData.radar;
-			propDesc.text = GameData.radarDesc;
 		}
+		propName.text = GameData.radar;
+		propDesc.text = GameData.radarDesc;
 		mainPropSprite.spriteName = GameData.propSpriteNames[mpropIndex];
 	}
 	/// <summary>
@@ -544,7 +546,8 @@ public class QWES : MonoBehaviour {
 	
 	void ResponseProp(string btnname) {
 		if ("BuyBtn".Equals(btnname)) {
-			if (qpropType == QPROPType.RADAR) {
+			// The radar may be the main item in the RADAR or the ALL category.
+			if (mpropIndex == radarIndex[0]) {
 				int price = GameData.radarPrice;
 				int reminder = GameData.Buy(1, price);
 				

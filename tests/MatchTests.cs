@@ -322,7 +322,7 @@ public class MatchTests : Fresh {
 		Assert.Equal(2, GameData.mapLv[0]);
 		Assert.Equal(2, QZombieLevel.curSelectLevel);
 		Assert.Equal(4, GameData.ArmorCP[3, 0]);
-		Run("click CBtn");
+		Run("wait 3.5", "click CBtn");
 		Assert.Equal(GameState.QWEAPONS, GameData.gameState);
 		Assert.True(Visible("Header"));
 	}

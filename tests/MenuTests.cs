@@ -93,6 +93,11 @@ public class MenuTests : Fresh {
 		Run("click Next");
 		Assert.Equal("7", Text("Count"));
 		Assert.True(Visible("HardLevel3On") && !Visible("HardLevel1On"));
+
+		Run(Enumerable.Repeat("click ReduceBtn", 7).ToArray());
+		Assert.Equal("1", Text("Count"));
+		Run("click OKBtn");
+		Assert.Equal(1, GameData.terroristsCount);
 	}
 
 	[Fact]
@@ -249,6 +254,7 @@ public class MenuTests : Fresh {
 		Run("click Weapon", "click UpgradeBtn");
 		Assert.Equal("80", Text("UpgradeCoins"));
 		Assert.Equal("40", Text("UpgradeAttack"));
+		Assert.Equal(0.5f, Widget<UISlider>("UpgradeSlider").sliderValue);
 		Assert.False(Visible("UpgradeStar1"));
 
 		Run("click Upgrade", "click Upgrade", "click Upgrade", "click Upgrade", "click Upgrade");
@@ -256,6 +262,7 @@ public class MenuTests : Fresh {
 		Assert.Equal(4600, GameData.coinCount);
 		Assert.Equal(80f, GameData.gunsAttackPower[0]);
 		Assert.Equal("80", Text("UpgradeAttack"));
+		Assert.Equal(1f, Widget<UISlider>("UpgradeSlider").sliderValue);
 		Assert.True(Visible("UpgradeStar5"));
 		Assert.Equal("4600", Text("Coins"));
 
@@ -326,11 +333,11 @@ public class MenuTests : Fresh {
 		Run("click suite2");
 		Assert.Equal("Grenade2", Sprite("SuiteItem1"));
 		Assert.Equal("Armor2", Sprite("SuiteItem2"));
-		Run("click NextBtn");
+		Run("click NextBtn", "click NextBtn");
 		Assert.Equal("Grenade1", Sprite("SuiteItem1"));
 		Assert.Equal("X5", Text("SuiteCount1"));
 		Run("click suite1");
-		Assert.Equal("Grenade2", Sprite("SuiteItem1"));
+		Assert.Equal("Grenade3", Sprite("SuiteItem1"));
 		Assert.Equal("X10", Text("SuiteCount1"));
 		Run("click NextBtn");
 		Assert.Equal("X5", Text("SuiteCount1"));
@@ -527,5 +534,25 @@ public class MenuTests : Fresh {
 		Run("click NextBtn");
 		Assert.Equal(1, GameData.curMap);
 		Assert.Equal("Downtown", Text("LevelMapName"));
+	}
+
+	[Fact]
+	public void TheRadarShownInTheAllCategoryIsTheOneBought() {
+		Run("click Weapon", "click PropBtn", "click item0");
+		Run(Enumerable.Repeat("click NextBtn", 11).ToArray());
+		Assert.Equal("radar", Sprite("MainProp"));
+		Run("click BuyBtn");
+		Assert.True(GameData.bRadar);
+		Assert.Equal(3000, GameData.coinCount);
+	}
+
+	[Fact]
+	public void AShopOpenedFromAnEquipmentSlotStartsAtTheSlotsFirstItem() {
+		Run("click Weapon", "click PropBtn", "click item0", "click NextBtn", "click NextBtn", "click Equip", "click Right3");
+		Assert.Equal("radar", Sprite("MainProp"));
+		Run("click WPBtn", "click item0");
+		Run(Enumerable.Repeat("click NextBtn", 18).ToArray());
+		Run("click Equip", "click Right4");
+		Assert.Equal(GameData.wpSpriteNames[QWES.subGunIndex[0]], Sprite("gun1"));
 	}
 }

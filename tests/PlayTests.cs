@@ -122,6 +122,7 @@ public class PlayTests : Fresh {
 
 	[Fact]
 	public void GunEnemyAndGameSoundsPlayOnlyWithSoundOn() {
+		Assert.Contains("crystal_loop", Sounds());
 		ToMatch();
 		Run("show");
 		Assert.Contains("ak47_Shoot", Sounds("press FireBtn", "release FireBtn"));
@@ -134,6 +135,12 @@ public class PlayTests : Fresh {
 
 		GameData.isSound = false;
 		Assert.Empty(Sounds("press FireBtn", "release FireBtn", "wait 0.5", "click ReloadBtn", "key w 1", "wait 3"));
+		Restart();
+		GameData.curSelectedMainGun = 8;
+		GameData.isSound = false;
+		ToMatch();
+		Run("show");
+		Assert.Empty(Sounds("press FireBtn", "release FireBtn"));
 	}
 
 	[Fact]

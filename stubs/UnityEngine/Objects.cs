@@ -328,5 +328,10 @@ namespace UnityEngine {
 		public void Invoke(string methodName, float time) {
 			invokes.Add(new KeyValuePair<float, string>(Time.time + time, methodName));
 		}
+
+		/// <summary>Drops the pending calls of the named method.</summary>
+		public void CancelInvoke(string methodName) {
+			invokes.RemoveAll(p => p.Value == methodName);
+		}
 	}
 }
