@@ -21,7 +21,7 @@ public class GangsterKnifeQ : GangsterQ
             {
                 man.Stop();
 
-                starTime = 0;
+                startTime = 0;
                 // On reaching the destination it switches to a random stationary attack animation
                 // and picks the next destination.
                 curAnim = (string)walkRunStopShootAnimArrayList[UnityEngine.Random.Range(0, walkRunStopShootAnimArrayList.Count)];
@@ -32,17 +32,17 @@ public class GangsterKnifeQ : GangsterQ
         else
         {
             man.Stop();
-            if(starTime == 0f)
+            if(startTime == 0f)
             {
-                starTime = Time.time;
+                startTime = Time.time;
                 // A stationary animation lasts 5.5 to 10.5 seconds before curAnim is cleared so a
                 // new one is chosen.
                 TIMELONG = UnityEngine.Random.Range(5.5f, 10.5f);
             }
-            if (Time.time - starTime >= TIMELONG)
+            if (Time.time - startTime >= TIMELONG)
             {
                 curAnim = null;
-                starTime = 0;
+                startTime = 0;
             }
         }
 
@@ -62,16 +62,16 @@ public class GangsterKnifeQ : GangsterQ
     {
         if (curAnim == null) return;
 
-        if(starTime == 0f)
+        if(startTime == 0f)
         {
-            starTime = Time.time;
+            startTime = Time.time;
             TIMELONG = UnityEngine.Random.Range(3.0f, 5.0f);
         }
 
         // Each 3 to 5 second search round counts toward the limit of three random searches.
-        if (Time.time - starTime >= TIMELONG)
+        if (Time.time - startTime >= TIMELONG)
         {
-            starTime = 0;
+            startTime = 0;
             findingPlayerCount++;
             curAnim = null;
 

@@ -199,7 +199,7 @@ public class GangsterQ : RoleImp
             {
                 man.Stop();
 
-                starTime = 0;
+                startTime = 0;
                 curAnim = (string)walkRunStopShootAnimArrayList[UnityEngine.Random.Range(0, walkRunStopShootAnimArrayList.Count)];
 
                 RandomDestination();
@@ -208,15 +208,15 @@ public class GangsterQ : RoleImp
         else
         {
             man.Stop();
-            if(starTime == 0)
+            if(startTime == 0)
             {
-                starTime = Time.time;
+                startTime = Time.time;
                 TIMELONG = UnityEngine.Random.Range(5.5f, 10.5f);
             }
-            if (Time.time - starTime >= TIMELONG)
+            if (Time.time - startTime >= TIMELONG)
             {
                 curAnim = null;
-                starTime = 0;
+                startTime = 0;
             }
         }
 
@@ -310,15 +310,15 @@ public class GangsterQ : RoleImp
     {
         if (curAnim == null) return;
 
-        if (starTime == 0)
+        if (startTime == 0)
         {
-            starTime = Time.time;
+            startTime = Time.time;
             TIMELONG = UnityEngine.Random.Range(3.0f, 5.0f);
         }
 
-        if (Time.time - starTime >= TIMELONG)
+        if (Time.time - startTime >= TIMELONG)
         {
-            starTime = 0;
+            startTime = 0;
             findingPlayerCount++;
             curAnim = null;
 

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class GangsterQAnim : MonoBehaviour
 {
-	private string preAimName;
+	private string preAnimName;
 	private bool bReload = false;
 	private bool bTest = false;
 	public bool bDeath = false;
@@ -32,7 +32,7 @@ public class GangsterQAnim : MonoBehaviour
 		{
 			if(!animation.isPlaying)
 			{
-				animation.CrossFade(preAimName);
+				animation.CrossFade(preAnimName);
 			}
 			else
 			{
@@ -43,7 +43,7 @@ public class GangsterQAnim : MonoBehaviour
 
 	public void playAnimByName(string animName)
 	{
-		preAimName = animName;
+		preAnimName = animName;
 		// Death and reload play once so they end; every other name loops.
 		if(animName.StartsWith("death") || animName.Contains("reload"))
 		{

@@ -244,15 +244,15 @@ public class Player : MonoBehaviour {
 		if(GameSniper.bswitchW){
 			return;
 		}
-        Vector2 posSight = leftJoystick.position;
+        Vector2 stickPos = leftJoystick.position;
 		
         // The dead zone is 0.15 on each axis.
-        if (Mathf.Abs(posSight.y) >= 0.15f || Mathf.Abs(posSight.x) >= 0.15f)
+        if (Mathf.Abs(stickPos.y) >= 0.15f || Mathf.Abs(stickPos.x) >= 0.15f)
         {
             MoveGuns();
 
             SpeedUp();
-            Vector3 speed = Vector3.forward * posSight.y + Vector3.right * posSight.x;
+            Vector3 speed = Vector3.forward * stickPos.y + Vector3.right * stickPos.x;
 
             // Normalised so that diagonal movement is not faster, leaving moveSpeed as the only
             // speed factor.
@@ -407,13 +407,13 @@ public class Player : MonoBehaviour {
 		// Fires at most once every ShootingInterval seconds, which is 0.01 by default.
 		if(tmpInterval>=ShootingInterval){
 			beginShootTime = Time.time;
-			bool isAK47 = false;
+			bool bKnife = false;
 			for(int i=0;i<QWES.wpKnifeIndex.Length;i++){
 				if(GameData.curSelectedGun == QWES.wpKnifeIndex[i]){
-					isAK47 = true;
+					bKnife = true;
 				}
 			}
-			if(isAK47){
+			if(bKnife){
 				DoKnifeShoot();
 			}else{
 				doShoot();

@@ -128,7 +128,7 @@ public class RoleImp : MonoBehaviour {
 	/// Start of the current search spell in FindingPlayer; zero means not started, and TIMELONG is
 	/// re-rolled each time it restarts.
 	/// </summary>
-	protected float starTime = 0;
+	protected float startTime = 0;
 	protected float TIMELONG = 5.5f;
 	
 	/// <summary>

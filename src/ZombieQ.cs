@@ -222,14 +222,14 @@ public class ZombieQ : RoleImp {
 	}
 	
 	protected override void PlayFindingPlayerAi(){
-		if(starTime == 0){
-			starTime = Time.time;
+		if(startTime == 0){
+			startTime = Time.time;
 			// Each search spell lasts a random 3 to 10 seconds before a new point and animation
 			// are chosen.
 			TIMELONG = Random.Range(3f,10f);
 		}
-		if(Time.time - starTime>=TIMELONG){
-			starTime = 0;
+		if(Time.time - startTime>=TIMELONG){
+			startTime = 0;
 			findingPlayerCount++;
 			curAnim = null;
 			RandomDestination();
@@ -258,9 +258,9 @@ public class ZombieQ : RoleImp {
 		if(curAnim == null){
 			return ;
 		}
-		bool bTowardPlayer = TowardTarget(ZombieQModeManager.destroyObjPos.transform);
+		bool bTowardTarget = TowardTarget(ZombieQModeManager.destroyObjPos.transform);
 			if(NearTarget(ZombieQModeManager.destroyObjPos.transform)){
-				if(bTowardPlayer){
+				if(bTowardTarget){
 					if(beginAttackTime == 0){
 						beginAttackTime = Time.time;
 					}
@@ -280,11 +280,11 @@ public class ZombieQ : RoleImp {
 		if(curAnim == null){
 			return ;
 		}
-		bool bTowardPlayer = TowardTarget(Egg.eggTran);
-				Debug.Log("bTowardEgg:"+bTowardPlayer);
+		bool bTowardEgg = TowardTarget(Egg.eggTran);
+				Debug.Log("bTowardEgg:"+bTowardEgg);
 			if(NearTarget(Egg.eggTran)){
 				Debug.Log("NearTarget(Egg.eggTran)");
-				if(bTowardPlayer){
+				if(bTowardEgg){
 					if(beginAttackTime == 0){
 						beginAttackTime = Time.time;
 					}

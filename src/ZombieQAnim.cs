@@ -3,7 +3,7 @@ using UnityEngine;
 public class ZombieQAnim : MonoBehaviour {
 	private AnimationState shoot; 
 	private float shootTime = 0f;
-	private string preAimName = string.Empty;
+	private string preAnimName = string.Empty;
 	// Use this for initialization
 	void Start () {
 		animation.Stop();
@@ -21,12 +21,12 @@ public class ZombieQAnim : MonoBehaviour {
 			animation[animName].wrapMode = WrapMode.Once;
 			animation.CrossFade(animName);
 		}else{
-			if(!animName.Equals(preAimName) || !animation.isPlaying){
+			if(!animName.Equals(preAnimName) || !animation.isPlaying){
 				animation[animName].wrapMode =  WrapMode.Loop;	//动作循环播放
 				animation.CrossFade(animName);
 			}
 		}
-		preAimName = animName;
+		preAnimName = animName;
 	}
 	
 }
