@@ -187,10 +187,10 @@ public class GameSniper : MonoBehaviour
 
     public void setPlayerPosition()
     {
-        GameObject[] array = GameObject.FindGameObjectsWithTag("PlayerPos" + GameData.curMap);
+        GameObject[] spawnPoints = GameObject.FindGameObjectsWithTag("PlayerPos" + GameData.curMap);
         // Spawn points are tagged per map; at least one must exist, or indexing the empty array
         // throws.
-        GameObject ppt = array[Random.Range(0, array.Length)];
+        GameObject ppt = spawnPoints[Random.Range(0, spawnPoints.Length)];
 
         Transform PlayerObj = GameObject.Find("PlayerObj").transform;
         PlayerObj.position = ppt.transform.position;

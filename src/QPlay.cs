@@ -482,22 +482,22 @@ public class QPlay : MonoBehaviour {
 			{
 				// Buy is called with 5 and a price; a nonzero return is added to the stock, a zero
 				// return leaves stock and display unchanged.
-				int price=GameData.Buy(5, GameData.gunsBulletsPrice[GameData.curSelectedGun]);
+				int bought=GameData.Buy(5, GameData.gunsBulletsPrice[GameData.curSelectedGun]);
 			
-				if(price!=0)
+				if(bought!=0)
 				{
-					GameData.saveGunBulletsClip(GameData.curSelectedGun, GameData.gunsBulletsClip[GameData.curSelectedGun]+price);
+					GameData.saveGunBulletsClip(GameData.curSelectedGun, GameData.gunsBulletsClip[GameData.curSelectedGun]+bought);
 					updatePlayData();
 				}
 			}
 			else
 			{
 				int gType=GameData.curSelectedProps[3];
-				int price=GameData.Buy(5, GameData.GrenadeCP[1, gType]);
+				int bought=GameData.Buy(5, GameData.GrenadeCP[1, gType]);
 				
-				if(price!=0)
+				if(bought!=0)
 				{
-					GameData.savePropCount(3, gType, GameData.GrenadeCP[0, gType]+price,true);
+					GameData.savePropCount(3, gType, GameData.GrenadeCP[0, gType]+bought,true);
 					updatePlayData();
 				}
 			}
@@ -525,11 +525,11 @@ public class QPlay : MonoBehaviour {
 			else
 			{
 				// With no medkits the button buys them instead of healing.
-				int price=GameData.Buy(5, GameData.MedicalCP[1, 0]);
+				int bought=GameData.Buy(5, GameData.MedicalCP[1, 0]);
 				
-				if(price!=0)
+				if(bought!=0)
 				{
-					GameData.savePropCount((int)EItemType.Medical,0,GameData.MedicalCP[0, 0]+price,true);
+					GameData.savePropCount((int)EItemType.Medical,0,GameData.MedicalCP[0, 0]+bought,true);
 				}
 			}
 			updatePlayData();
@@ -544,11 +544,11 @@ public class QPlay : MonoBehaviour {
 			else
 			{
 				int gType=GameData.curSelectedProps[3];
-				int price=GameData.Buy(5, GameData.GrenadeCP[1, gType]);
+				int bought=GameData.Buy(5, GameData.GrenadeCP[1, gType]);
 			
-				if(price!=0)
+				if(bought!=0)
 				{
-					GameData.savePropCount(3, gType, GameData.GrenadeCP[0, gType]+price,true);
+					GameData.savePropCount(3, gType, GameData.GrenadeCP[0, gType]+bought,true);
 					updatePlayData();
 				}
 			}
@@ -559,11 +559,11 @@ public class QPlay : MonoBehaviour {
 			// is over.
 			if(GameData.DecoyCP[0, 0]<=0)
 			{
-				int price=GameData.Buy(5, GameData.DecoyCP[1,0]);
+				int bought=GameData.Buy(5, GameData.DecoyCP[1,0]);
 			
-				if(price!=0)
+				if(bought!=0)
 				{
-					GameData.savePropCount(4, 0, GameData.DecoyCP[0, 0]+price,true);
+					GameData.savePropCount(4, 0, GameData.DecoyCP[0, 0]+bought,true);
 					updatePlayData();
 				}
 				return;

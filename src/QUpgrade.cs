@@ -34,11 +34,11 @@ public class QUpgrade : MonoBehaviour {
 			// Each upgrade costs a fifth of the gun's buy price, e.g. price 1000 gives 200 coins;
 			// the cast truncates, so 999 gives 199.
 			int price = (int)(GameData.gunsPrice[upgradeGunIndex] * 0.2f);
-			int reminder = GameData.Buy(1, price);
+			int bought = GameData.Buy(1, price);
 			
 			// Only a positive result from Buy counts as a completed purchase; zero or less leaves
 			// the level unchanged.
-			if (reminder > 0) {
+			if (bought > 0) {
 				GameData.saveGunLevel(upgradeGunIndex, GameData.LV[upgradeGunIndex] + 1);
 				ShowQUpgrade();
 				Messenger.Broadcast("UpdateQCommon");

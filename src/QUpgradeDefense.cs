@@ -36,10 +36,10 @@ public class QUpgradeDefense : MonoBehaviour {
 				// rather than spending coins.
 				int price = int.Parse(inputLabel.text);
 				
-				int reminder = GameData.Buy(1, price);
+				int bought = GameData.Buy(1, price);
 
 				// Defence rises by the amount paid, e.g. 300 coins add 300.
-				if (reminder > 0) {
+				if (bought > 0) {
 					GameData.saveDefensePower(GameData.defensePower + price);
 					
 					defenseLabel.text = ""+GameData.defensePower;

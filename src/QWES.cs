@@ -549,9 +549,9 @@ public class QWES : MonoBehaviour {
 			// The radar may be the main item in the RADAR or the ALL category.
 			if (mpropIndex == radarIndex[0]) {
 				int price = GameData.radarPrice;
-				int reminder = GameData.Buy(1, price);
+				int bought = GameData.Buy(1, price);
 				
-				if (reminder > 0) {
+				if (bought > 0) {
 					GameData.saveBRadar(true);
 					ShowProps();
 					
@@ -765,9 +765,9 @@ public class QWES : MonoBehaviour {
 			ShowGuns();
 		} else if ("BuyBtn".Equals(btnname)) {
 			int price = GameData.gunsPrice[mgIndex];
-			int reminder = GameData.Buy(1, price);
+			int bought = GameData.Buy(1, price);
 			
-			if (reminder > 0) {
+			if (bought > 0) {
 				GameData.saveGunBActivate(mgIndex, true);
 				ShowMainWp();
 				Messenger.Broadcast("UpdateQCommon");
@@ -794,11 +794,11 @@ public class QWES : MonoBehaviour {
 			// Clips can only be bought for owned guns.
 			if (GameData.gunBActivate[mgIndex]) {
 				int price = GameData.gunsBulletsPrice[mgIndex];
-				int reminder = GameData.Buy(5, price);
-				if (reminder > 0) {
+				int bought = GameData.Buy(5, price);
+				if (bought > 0) {
 					// The result of Buy is used here as the number of clips added, not just as
 					// success.
-					GameData.saveGunBulletsClip(mgIndex, GameData.gunsBulletsClip[mgIndex] + reminder);
+					GameData.saveGunBulletsClip(mgIndex, GameData.gunsBulletsClip[mgIndex] + bought);
 					ShowMainWp();
 				}
 			}
