@@ -58,8 +58,7 @@ public class Bomb : MonoBehaviour {
                 // The boss only takes damage and is never pushed.
                 if (!"Boss(Clone)".Equals(go.name))
                 {
-                    Rigidbody rigT = null;
-                    rigT = go.GetComponent<Rigidbody>();
+                    Rigidbody rigT = go.GetComponent<Rigidbody>();
                     if (rigT == null)
                     {
                         rigT = go.AddComponent("Rigidbody") as Rigidbody;

@@ -213,8 +213,7 @@ public class GameSniper : MonoBehaviour
 
         // Row 0 of ArmorCP tells whether the selected armor is present; row 2 is the extra life
         // added to the base 100.
-        int addNumber = GameData.ArmorCP[0, GameData.curSelectedProps[1]];
-        if (addNumber > 0)
+        if (GameData.ArmorCP[0, GameData.curSelectedProps[1]] > 0)
         {
             Player.lifeValue = 100 + GameData.ArmorCP[2, GameData.curSelectedProps[1]];
         }
@@ -318,8 +317,7 @@ public class GameSniper : MonoBehaviour
     void CreateMap()
     {
         mapToMapPos();
-        GameObject[] array = GameObject.FindGameObjectsWithTag("MAP");
-        foreach (GameObject g in array)
+        foreach (GameObject g in GameObject.FindGameObjectsWithTag("MAP"))
         {
             // Existing maps are destroyed first so only the one for curMap remains.
             Destroy(g);

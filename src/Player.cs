@@ -478,8 +478,7 @@ public class Player : MonoBehaviour {
 
 			if(!bSight){
 				if (!shootPos){
-					GameObject tmpObjShootPos= GameObject.Find("shootPos");
-					shootPos = tmpObjShootPos.transform;
+					shootPos = GameObject.Find("shootPos").transform;
 					
 				}
 				fireEffect.transform.position = shootPos.position;

@@ -42,8 +42,7 @@ public class QMap : MonoBehaviour {
 	public void QMapBtnResponse (string btnname) {
 		// "Map3" selects the map currently in slot 3, which is mapIndexs[2], not map 3.
 		if(btnname.StartsWith("Map")) {
-			string str=btnname.Replace("Map",string.Empty);
-			int i=int.Parse(str);
+			int i=int.Parse(btnname.Replace("Map",string.Empty));
 			selectMap=mapIndexs[i-1];
 			ShowMaps();
 		} else if("NextBtn".Equals(btnname)) {

@@ -110,7 +110,7 @@ public class QOver : MonoBehaviour {
 				// Hit ratio; with shootCount zero this float division gives NaN or infinity, not
 				// an exception. NaN fails both comparisons and lands on one star. Example: 45 hits
 				// of 60 shots is 0.75, two stars.
-				float f=((float)GameData.shoothited)/((float)GameData.shootCount);
+				float f=(float)GameData.shoothited/GameData.shootCount;
 				Debug.Log(GameData.shoothited);
 				Debug.Log(GameData.shootCount);
 				int l=0;

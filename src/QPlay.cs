@@ -620,7 +620,7 @@ public class QPlay : MonoBehaviour {
 			killCount.text=(string.Empty+ZombieQModeManager.killedCount+"/"+ZombieQModeManager.zombiesCount);
 			rounds.text=string.Empty+ZombieQModeManager.curWave;
 			// Share of zombies still alive; a zombiesCount of 0 gives NaN or infinity.
-			leftSlider.sliderValue=((float)(ZombieQModeManager.zombiesCount-ZombieQModeManager.killedCount))/((float)ZombieQModeManager.zombiesCount);
+			leftSlider.sliderValue=(float)(ZombieQModeManager.zombiesCount-ZombieQModeManager.killedCount)/ZombieQModeManager.zombiesCount;
 			break;
 			case GameMode.EliteMode:
 			killCount.text=(string.Empty+EliteQModeManager.killedCount);
