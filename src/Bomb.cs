@@ -38,7 +38,7 @@ public class Bomb : MonoBehaviour {
             float dis = Vector3.Distance(go.transform.position, this.transform.position);
             // Blast radius comes from the grenade table row 2, indexed by the selected grenade
             // slot.
-            int range = GameData.GrenadeCP[2, GameData.curSelectedProps[3]];
+            int range = GameData.GrenadeCP[2, GameData.curSelectedProps[(int)PropsClassify.Grenade]];
             if (dis <= range)
             {
                 

@@ -8,9 +8,9 @@ public class FireBtnClick : MonoBehaviour {
 		if(isPressed) {
             // Slot 20 is the grenade; its count is checked in the grenade table instead of gun
             // ammo.
-            if (GameData.curSelectedGun == 20)
+            if (GameData.curSelectedGun == (int)GUNS.BOMB)
             {
-                if (GameData.GrenadeCP[0, GameData.curSelectedProps[3]] <= 0)
+                if (GameData.GrenadeCP[0, GameData.curSelectedProps[(int)PropsClassify.Grenade]] <= 0)
                 {
                     Messenger<string>.Broadcast("showMsg", GameData.noBullets);
                 }

@@ -133,7 +133,7 @@ public class GameSniper : MonoBehaviour
         {
             // The bomb prefab comes from slots 20 to 22 chosen by prop slot 3; any other value
             // falls back to slot 20.
-            switch (GameData.curSelectedProps[3])
+            switch (GameData.curSelectedProps[(int)PropsClassify.Grenade])
             {
                 case 0:
                     newplayer = Instantiate(weapons[20], player.position, player.rotation) as GameObject;
@@ -213,9 +213,9 @@ public class GameSniper : MonoBehaviour
 
         // Row 0 of ArmorCP tells whether the selected armor is present; row 2 is the extra life
         // added to the base 100.
-        if (GameData.ArmorCP[0, GameData.curSelectedProps[1]] > 0)
+        if (GameData.ArmorCP[0, GameData.curSelectedProps[(int)PropsClassify.Armor]] > 0)
         {
-            Player.lifeValue = 100 + GameData.ArmorCP[2, GameData.curSelectedProps[1]];
+            Player.lifeValue = 100 + GameData.ArmorCP[2, GameData.curSelectedProps[(int)PropsClassify.Armor]];
         }
         else
         {
@@ -251,7 +251,7 @@ public class GameSniper : MonoBehaviour
     public void FailLevel()
     {
         // Losing swaps the player to prefab slot 21.
-        Messenger<int>.Broadcast("switchWeapon", 21);
+        Messenger<int>.Broadcast("switchWeapon", (int)GUNS.NULL);
         Messenger<string, int>.Broadcast("PopMsg", "Sorry! You Lost.", 2);
     }
 

@@ -363,8 +363,8 @@ public class Player : MonoBehaviour {
 		}
 		// While reloading or on gun index 20, this blocks only when the selected grenade count is
 		// zero or less.
-		if(bReload || GameData.curSelectedGun == 20){
-            if (GameData.GrenadeCP[0,GameData.curSelectedProps[3]] <= 0)
+		if(bReload || GameData.curSelectedGun == (int)GUNS.BOMB){
+            if (GameData.GrenadeCP[0,GameData.curSelectedProps[(int)PropsClassify.Grenade]] <= 0)
             {
                 Messenger.Broadcast("dryFire");
                 return true;
@@ -464,7 +464,7 @@ public class Player : MonoBehaviour {
 	private void doShoot(){
 		// A grenade throw is refused until gCoolTime has passed. With gCoolTime 5 and a throw at
 		// 10 s, the next throw is refused up to 15 s.
-		if(GameData.curSelectedGun == 20 && (Time.time - QPlay.gStartCoolTime) <= QPlay.gCoolTime) {
+		if(GameData.curSelectedGun == (int)GUNS.BOMB && (Time.time - QPlay.gStartCoolTime) <= QPlay.gCoolTime) {
 			Messenger<string>.Broadcast("showMsg", GameData.gCooling);
 			return;
 		}
@@ -474,7 +474,7 @@ public class Player : MonoBehaviour {
 		// The shot count and clip are updated before the branch on gun index.
 		GameData.gunBullets[GameData.curSelectedGun]--;
 		
-		if(GameData.curSelectedGun != 20){
+		if(GameData.curSelectedGun != (int)GUNS.BOMB){
 
 			if(!bSight){
 				if (!shootPos){
@@ -518,9 +518,9 @@ public class Player : MonoBehaviour {
 			Invoke("ThrowBomb", 1f);
 			enableShoot = false;
 			
-			int tmpIndex = GameData.curSelectedProps[3];
+			int tmpIndex = GameData.curSelectedProps[(int)PropsClassify.Grenade];
 			// The -= decrements GrenadeCP in place before the new value is saved.
-			GameData.savePropCount(3, tmpIndex, GameData.GrenadeCP[0, tmpIndex] -= 1, true);
+			GameData.savePropCount((int)PropsClassify.Grenade, tmpIndex, GameData.GrenadeCP[0, tmpIndex] -= 1, true);
 			
 			BroadcastMessage("shoot1",SendMessageOptions.DontRequireReceiver);
 		}

@@ -227,7 +227,7 @@ public class QOver : MonoBehaviour {
 						
 		//decrease props
 		
-		int pIndex = GameData.curSelectedProps[1];
+		int pIndex = GameData.curSelectedProps[(int)PropsClassify.Armor];
 		// Row 0 holds the owned count and row 3 the remaining uses of the equipped item. Each
 		// match uses one; at zero uses one owned item is spent. Nothing happens when none is
 		// owned.
@@ -238,11 +238,11 @@ public class QOver : MonoBehaviour {
 			{
 				GameData.ArmorCP[0,pIndex]--;
 			}
-			GameData.savePropCount(1,pIndex,GameData.ArmorCP[0,pIndex],false);
-			GameData.savePropLife(1, pIndex, GameData.ArmorCP[3, pIndex]);
+			GameData.savePropCount((int)PropsClassify.Armor,pIndex,GameData.ArmorCP[0,pIndex],false);
+			GameData.savePropLife((int)PropsClassify.Armor, pIndex, GameData.ArmorCP[3, pIndex]);
 		}
 		
-		pIndex = GameData.curSelectedProps[0];
+		pIndex = GameData.curSelectedProps[(int)PropsClassify.Gloves];
 		if(GameData.GlovesCP[0,pIndex]>0)
 		{
 			GameData.GlovesCP[3, pIndex]--;
@@ -250,8 +250,8 @@ public class QOver : MonoBehaviour {
 			{
 				GameData.GlovesCP[0,pIndex]--;
 			}
-			GameData.savePropCount(0,pIndex,GameData.GlovesCP[0,pIndex],false);
-			GameData.savePropLife(0, pIndex, GameData.GlovesCP[3, pIndex]);
+			GameData.savePropCount((int)PropsClassify.Gloves,pIndex,GameData.GlovesCP[0,pIndex],false);
+			GameData.savePropLife((int)PropsClassify.Gloves, pIndex, GameData.GlovesCP[3, pIndex]);
 		}
 		// ShowQOver runs after this has set gameState and saved props, three seconds later.
 		Invoke("ShowQOver", 3f);

@@ -195,9 +195,9 @@ public class QPlay : MonoBehaviour {
 			SSColor2(eggSS, GameData.DecoyCP[0, 0]);
 			// Gun index 20 is the grenade slot; it has no clip, so the grenade icon blinks
 			// instead.
-			if(GameData.curSelectedGun==20)
+			if(GameData.curSelectedGun==(int)GUNS.BOMB)
 			{
-				SSColor(gSS, GameData.GrenadeCP[0, GameData.curSelectedProps[3]]);
+				SSColor(gSS, GameData.GrenadeCP[0, GameData.curSelectedProps[(int)EItemType.Grenade]]);
 			}
 			else
 			{
@@ -437,7 +437,7 @@ public class QPlay : MonoBehaviour {
 			
 			// Sniper and knife modes switch only between the sub gun and grenades; other modes go
 			// main to sub and back.
-			if(GameData.curSelectedGun==20)
+			if(GameData.curSelectedGun==(int)GUNS.BOMB)
 			{
 				if(GameData.curMode==GameMode.SniperMode||GameData.curMode==GameMode.KnifeMode)
 				{
@@ -452,7 +452,7 @@ public class QPlay : MonoBehaviour {
 			{
 				if(GameData.curMode==GameMode.SniperMode||GameData.curMode==GameMode.KnifeMode)
 				{
-					Messenger<int>.Broadcast("switchWeapon", 20);
+					Messenger<int>.Broadcast("switchWeapon", (int)GUNS.BOMB);
 				}
 				else
 				{
@@ -478,7 +478,7 @@ public class QPlay : MonoBehaviour {
 		}
 		else if("ClipBtn".Equals(btnname))
 		{
-			if(GameData.curSelectedGun!=20)
+			if(GameData.curSelectedGun!=(int)GUNS.BOMB)
 			{
 				// Buy is called with 5 and a price; a nonzero return is added to the stock, a zero
 				// return leaves stock and display unchanged.
@@ -492,12 +492,12 @@ public class QPlay : MonoBehaviour {
 			}
 			else
 			{
-				int gType=GameData.curSelectedProps[3];
+				int gType=GameData.curSelectedProps[(int)EItemType.Grenade];
 				int bought=GameData.Buy(5, GameData.GrenadeCP[1, gType]);
 				
 				if(bought!=0)
 				{
-					GameData.savePropCount(3, gType, GameData.GrenadeCP[0, gType]+bought,true);
+					GameData.savePropCount((int)EItemType.Grenade, gType, GameData.GrenadeCP[0, gType]+bought,true);
 					updatePlayData();
 				}
 			}
@@ -536,19 +536,19 @@ public class QPlay : MonoBehaviour {
 		}
 		else if("GenageBtn".Equals(btnname))
 		{
-			if(GameData.curSelectedGun!=20)
+			if(GameData.curSelectedGun!=(int)GUNS.BOMB)
 			{
-				Messenger<int>.Broadcast("switchWeapon", 20);
+				Messenger<int>.Broadcast("switchWeapon", (int)GUNS.BOMB);
 				updatePlayData();
 			}
 			else
 			{
-				int gType=GameData.curSelectedProps[3];
+				int gType=GameData.curSelectedProps[(int)EItemType.Grenade];
 				int bought=GameData.Buy(5, GameData.GrenadeCP[1, gType]);
 			
 				if(bought!=0)
 				{
-					GameData.savePropCount(3, gType, GameData.GrenadeCP[0, gType]+bought,true);
+					GameData.savePropCount((int)EItemType.Grenade, gType, GameData.GrenadeCP[0, gType]+bought,true);
 					updatePlayData();
 				}
 			}
@@ -563,7 +563,7 @@ public class QPlay : MonoBehaviour {
 			
 				if(bought!=0)
 				{
-					GameData.savePropCount(4, 0, GameData.DecoyCP[0, 0]+bought,true);
+					GameData.savePropCount((int)EItemType.Decoy, 0, GameData.DecoyCP[0, 0]+bought,true);
 					updatePlayData();
 				}
 				return;
@@ -582,7 +582,7 @@ public class QPlay : MonoBehaviour {
 				// Thrown along the player's facing direction in the ground plane, since pitch and
 				// roll are cleared.
 				eggObj.rigidbody.AddForce(eggObj.transform.forward*2500);
-				GameData.savePropCount(4, 0, GameData.DecoyCP[0, 0]-=1,true);
+				GameData.savePropCount((int)EItemType.Decoy, 0, GameData.DecoyCP[0, 0]-=1,true);
 				updatePlayData();
 			}
 		}
@@ -590,7 +590,7 @@ public class QPlay : MonoBehaviour {
 	
 	public void updatePlayData()
 	{
-		if(GameData.curSelectedGun==20)
+		if(GameData.curSelectedGun==(int)GUNS.BOMB)
 		{
 			gunClip.text=(string.Empty+0);
 		}
@@ -605,7 +605,7 @@ public class QPlay : MonoBehaviour {
 		// lifeValue runs 0-100; the slider needs 0-1.
 		bloodValue.sliderValue=Player.lifeValue*0.01f;
 		
-		gCount.text="X"+GameData.GrenadeCP[0, GameData.curSelectedProps[3]];
+		gCount.text="X"+GameData.GrenadeCP[0, GameData.curSelectedProps[(int)EItemType.Grenade]];
 		
 		switch(GameData.curMode)
 		{
@@ -638,7 +638,7 @@ public class QPlay : MonoBehaviour {
 			snperIcon.SetActiveRecursively(false);
 		}
 		
-		switch(GameData.curSelectedProps[3])
+		switch(GameData.curSelectedProps[(int)EItemType.Grenade])
 		{
 			case 0:
 			genageSprite.spriteName="Grenade1";

@@ -41,11 +41,11 @@ public class SniperAnim : MonoBehaviour {
 	/// 装弹.
 	/// </summary>
 	public void reload() {
-		if(GameData.curSelectedGun == 20){
+		if(GameData.curSelectedGun == (int)GUNS.BOMB){
 			bShoot = false;
 			return;
 		}
-		if(GameData.curSelectedGun == 18)
+		if(GameData.curSelectedGun == (int)GUNS.SPAS12)
 		{
 		
 			bShoot = true;
@@ -65,7 +65,7 @@ public class SniperAnim : MonoBehaviour {
 	/// 抬枪.
 	/// </summary>
 	public void draw() {
-		if(GameData.curSelectedGun == 20){
+		if(GameData.curSelectedGun == (int)GUNS.BOMB){
 			DeployBomb();
 			return;
 		}
@@ -88,7 +88,7 @@ public class SniperAnim : MonoBehaviour {
 	/// 开枪.
 	/// </summary>
 	public void shoot1() {
-		if(GameData.curSelectedGun == 20){
+		if(GameData.curSelectedGun == (int)GUNS.BOMB){
 			PullinBomb();
 			return;
 		}
