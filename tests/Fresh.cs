@@ -42,7 +42,7 @@ public abstract class Fresh : IDisposable {
 		return string.Concat(commands.Select(c => host.Run(c)));
 	}
 
-	/// <summary>The restart of job 32: the same PlayerPrefs file, a new scene.</summary>
+	/// <summary>A restart of the game: the same PlayerPrefs file, a new scene.</summary>
 	protected void Restart() {
 		host.Start();
 	}

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The menu screens (jobs 1-14, 31, 32), driven through the host's commands, and the rules they rest on.</summary>
+/// <summary>The menu screens, driven through the host's commands, and the rules they rest on.</summary>
 public class MenuTests : Fresh {
 	const string NoCoins = "Not enough coins!";
 

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>In a match (jobs 16, 27-30), driven through the host's commands, and the rules they rest on.</summary>
+/// <summary>In a match, driven through the host's commands, and the rules they rest on.</summary>
 public class PlayTests : Fresh {
 	public PlayTests() {
 		U3dCallAndroid.validPackageForTest = true;
